@@ -54,7 +54,7 @@ namespace Us.Core.Ext.EMail
           
          
 
-         System.Net.Mail.SmtpClient SmtpServer = new System.Net.Mail.SmtpClient(USet.smtp);
+         using System.Net.Mail.SmtpClient SmtpServer = new System.Net.Mail.SmtpClient(USet.smtp);
 
             SmtpServer.EnableSsl  = USet.isssl;
             // Timeout is in milliseconds, so 5000 is five seconds.
@@ -75,7 +75,7 @@ namespace Us.Core.Ext.EMail
             System.Net.Mail.MailAddress From = new System.Net.Mail.MailAddress(_FromMail.Trim(), USet.fromname, System.Text.Encoding.UTF8);
 
             //创建一个message，一个邮件对象包含发送邮件所需的全部内容。
-            System.Net.Mail.MailMessage message = new System.Net.Mail.MailMessage();
+            using System.Net.Mail.MailMessage message = new System.Net.Mail.MailMessage();
 
             //让message获取需要发送的Email地址
             message.From = From;
