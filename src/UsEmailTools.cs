@@ -108,8 +108,6 @@ namespace Us.Core.Ext.EMail
 
 
             message.BodyEncoding = System.Text.Encoding.UTF8;
-
-            message.BodyEncoding = System.Text.Encoding.UTF8;
             //是否将邮件以HTML的形式发送，如果不这样，则认为是以TXT的形式发送  
             //获取或设置一个值，该值指示电子邮件正文是否为HTML。
             message.IsBodyHtml = true;
