@@ -63,16 +63,12 @@ namespace Us.Core.Ext.EMail
             //端口号 
             SmtpServer.Port = USet.sslport;
             //发送发
-            string frommail = USet.fromemail;
-            string password = USet.frompwd;
             //获得身份验证  System.Net.NetworkCredential 验证服务器上的客户端。
-            System.Net.NetworkCredential Credentials = new System.Net.NetworkCredential(frommail, password);
-            SmtpServer.Credentials = Credentials;
+            SmtpServer.Credentials = new System.Net.NetworkCredential(USet.fromemail, USet.frompwd);
 
 
-            string _FromMail = USet.fromemail;
             //指定发送方的邮箱地址。一个MailAddress 对象包含一个名称和一个地址。
-            System.Net.Mail.MailAddress From = new System.Net.Mail.MailAddress(_FromMail.Trim(), USet.fromname, System.Text.Encoding.UTF8);
+            System.Net.Mail.MailAddress From = new System.Net.Mail.MailAddress(USet.fromemail.Trim(), USet.fromname, System.Text.Encoding.UTF8);
 
             //创建一个message，一个邮件对象包含发送邮件所需的全部内容。
             using System.Net.Mail.MailMessage message = new System.Net.Mail.MailMessage();
